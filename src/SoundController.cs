@@ -14,6 +14,7 @@ public class SoundController : MonoBehaviour {
 	public AudioClip greenRing;
 	public AudioClip carCrash;
 	public AudioClip starsCollect;
+	public AudioClip notification;
 
 	public AudioClip[] GreetingSoundsList;
 	public AudioClip[] CrashSoundsList;
@@ -26,12 +27,14 @@ public class SoundController : MonoBehaviour {
 	/// and any copy in a later-loaded scene destroys itself.
 	/// </summary>
 	static bool objCreated = false;
+	public static SoundController Instance;
 
 	void Awake()
 	{
 		if (!objCreated) {
 			DontDestroyOnLoad(this.gameObject);
 			objCreated = true;
+			Instance = this;
 		} else {
 			Destroy(this.gameObject);
 		}
@@ -118,6 +121,13 @@ public void ButtonSoundPlay(){
 
 		if(Constants.isSoundOn()) {
 			GetComponent<AudioSource>().PlayOneShot(starsCollect,1);
+		}
+	}
+
+	public void notificationSoundPlay(){
+
+		if(Constants.isSoundOn()) {
+			GetComponent<AudioSource>().PlayOneShot(notification,1);
 		}
 	}
 

@@ -23,7 +23,7 @@ public class UIManager : MonoBehaviour
     public GameObject crashedImg;
     public GameObject TimesupImg;
     public GameObject canvas;
-    TriggerController playerController;
+    PlayerController playerController;
     bool isGameOver;
     public static bool isStarCollect;
     public static int RingCrossingCounter;
@@ -77,7 +77,7 @@ public class UIManager : MonoBehaviour
         {
             soundController.IngameMusicPlay();
         }
-        playerController = FindObjectOfType<TriggerController>();
+        playerController = FindObjectOfType<PlayerController>();
 
         // The static flag survives scene loads. It is cleared only when the stored value is 0. Any
         // other stored value leaves it unchanged.
@@ -88,6 +88,7 @@ public class UIManager : MonoBehaviour
 
         isStarCollect = false;
         RingCrossingCounter = 0;
+        UIController.LevelStar = 1;
         ControlsSettingsPopUp();
     }
 
@@ -98,6 +99,7 @@ public class UIManager : MonoBehaviour
         {
             GameObject obj = Instantiate(controlSettings);
             obj.transform.SetParent(transform, false);
+            obj.SetActive(true);
             PlayerPrefs.SetInt("ControlsPopUpOnceShow", 1);
         }
     }
@@ -116,7 +118,7 @@ public class UIManager : MonoBehaviour
             // the controls return.
             if (this.localtasktimer <= 0.0f)
             {
-                FindObjectOfType<TriggerController>().GetComponent<Rigidbody>().isKinematic = false;
+                FindObjectOfType<PlayerController>().GetComponent<Rigidbody>().isKinematic = false;
                 this.istasktimerStart = false;
 
                 taskTimerPanel.SetActive(false);
