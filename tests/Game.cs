@@ -31,6 +31,20 @@ static class Game
 			Player.Run(command);
 	}
 
+	/// <summary>From the menu: mission mode 1, the level, Continue, loading, into GamePlay.</summary>
+	public static void Play(int level)
+	{
+		Run("click Mode1Btn", "click Level" + level + "Btn", "click ContinueBtn", "wait 4", "click LoadingContinueBtn", "wait 0.2");
+	}
+
+	public static int Count(string name, string parent)
+	{
+		int count = 0;
+		foreach (GameObject child in Engine.Children(Find(parent)))
+			count += child.name == name ? 1 : 0;
+		return count;
+	}
+
 	public static GameObject Find(string name) { return GameObject.Find(name); }
 	public static string Text(string name) { return Find(name).GetComponent<Text>().text; }
 	public static bool Interactable(string name) { return Find(name).GetComponent<Button>().interactable; }
