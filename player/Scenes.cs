@@ -48,11 +48,11 @@ public static class Scenes
 		return tween;
 	}
 
-	static GameObject Trigger(string name, string tag, GameObject parent = null, float z = 0f)
+	static GameObject Trigger(string name, string tag, GameObject parent = null, Vector3 position = default)
 	{
 		GameObject go = Obj(name, parent, true, tag);
 		go.AddComponent<Collider>();
-		go.transform.position = new Vector3(0f, 0f, z);
+		go.transform.position = position;
 		return go;
 	}
 
@@ -209,7 +209,7 @@ public static class Scenes
 			level.TotalNoTask = tasks[l].Length;
 			level.TaskList = new GameObject[tasks[l].Length];
 			for (int t = 0; t < tasks[l].Length; t++)
-				level.TaskList[t] = Trigger("YellowRing_" + tasks[l][t], "TargetTask", level.gameObject, 10f * (t + 1));
+				level.TaskList[t] = Trigger("YellowRing_" + tasks[l][t], "TargetTask", level.gameObject, new Vector3(0f, 0f, 10f * (t + 1)));
 			levelManager.levelList[l] = level;
 		}
 
@@ -230,13 +230,13 @@ public static class Scenes
 		Add<VehicleCamera>("VehicleCamera").target = control;
 		GameObject mainCam = Obj("MainCamera");
 		Obj("Sounds");
-		Trigger("PaintGate", "PaintGate", null, 5f);
-		Trigger("WashGate", "WashGate", null, 15f);
+		Trigger("PaintGate", "PaintGate");
+		Trigger("WashGate", "WashGate");
 		Trigger("GreenPointer_1", "GreenPointer");
 		Trigger("GreenPointer_2", "GreenPointer");
-		Trigger("StarCollider", "Star", Obj("Star"));
+		Trigger("StarCollider", "Star", Obj("Star"), new Vector3(5f, 0f, 20f));
 		Obj("Hurdles", null, true, "Hurdles");
-		Trigger("FinalDestination", "FinalDestination", null, 50f);
+		Trigger("FinalDestination", "FinalDestination", null, new Vector3(30f, 0f, 50f));
 
 		GameObject canvas = Obj("GameCanvas");
 		UIManager ui = canvas.AddComponent<UIManager>();
