@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -10,9 +11,12 @@ public static class Player
 {
 	public const float Frame = 1f / 30f;
 
+	static bool scenesAdded;
+
 	public static void Start()
 	{
-		if (SceneCount++ == 0) {
+		if (!scenesAdded) {
+			scenesAdded = true;
 			Engine.AddScene("MainMenu", Scenes.MainMenu);
 			Engine.AddScene("GamePlay", Scenes.GamePlay);
 		}
@@ -21,34 +25,35 @@ public static class Player
 		Engine.Step(Frame);
 	}
 
-	static int SceneCount;
-
 	public static void Run(string line)
 	{
 		string[] words = line.Trim().Split(' ', 2);
 		string name = words.Length > 1 ? words[1] : "";
-		GameObject player = GameObject.FindGameObjectWithTag("Player");
 		switch (words[0]) {
 		case "click":
-			Button button = Find(name) == null ? null : Find(name).GetComponent<Button>();
-			if (button == null)
+			GameObject target = Find(name);
+			Button button = target == null ? null : target.GetComponent<Button>();
+			if (target != null && button == null)
 				Console.WriteLine(name + " is no button");
-			else if (!button.interactable)
+			else if (button != null && !button.interactable)
 				Console.WriteLine(name + " is not interactable");
-			else
+			else if (button != null)
 				button.Click();
 			break;
 		case "enter":
 		case "exit":
-			if (Find(name) != null)
-				player.SendMessage(words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", Find(name).GetComponent<Collider>());
-			break;
 		case "hit":
-			if (Find(name) != null)
-				player.SendMessage("OnCollisionEnter", new Collision { gameObject = Find(name) });
+			GameObject car = Find("Player");
+			GameObject other = Find(name);
+			if (car == null || other == null)
+				break;
+			if (words[0] == "hit")
+				car.SendMessage("OnCollisionEnter", new Collision { gameObject = other });
+			else
+				car.SendMessage(words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", other.GetComponent<Collider>());
 			break;
 		case "wait":
-			for (int i = 1; i < Math.Round(float.Parse(name) / Frame); i++)
+			for (int i = 1; i < Math.Round(float.Parse(name, CultureInfo.InvariantCulture) / Frame); i++)
 				Engine.Step(Frame);
 			break;
 		case "show":
