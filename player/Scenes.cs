@@ -61,11 +61,11 @@ public static class Scenes
 		return new[] { new AudioClip(name + "_1"), new AudioClip(name + "_2") };
 	}
 
-	static GameObject[] Children(string name, GameObject parent, int count, bool active = true)
+	static GameObject[] Children(string name, GameObject parent, int count)
 	{
 		GameObject[] list = new GameObject[count];
 		for (int i = 0; i < count; i++)
-			list[i] = Obj(name + i, parent, active);
+			list[i] = Obj(name + i, parent);
 		return list;
 	}
 

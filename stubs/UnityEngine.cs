@@ -212,11 +212,6 @@ namespace UnityEngine
 		public static float Round(float f) { return (float)Math.Round(f); }
 	}
 
-	public static class Debug
-	{
-		public static void Log(object message) { Console.WriteLine(message); }
-	}
-
 	/// <summary>In memory: nothing is kept once the player ends.</summary>
 	public static class PlayerPrefs
 	{
@@ -333,7 +328,7 @@ namespace UnityEngine
 			builders.Add(build);
 		}
 
-		/// <summary>Active root objects in creation order, for the player's screen listing.</summary>
+		/// <summary>Root objects in creation order, for the player's screen listing.</summary>
 		public static IEnumerable<GameObject> Roots { get { return objects.Where(o => o.transform.parent == null).ToArray(); } }
 		public static IEnumerable<GameObject> Children(GameObject go) { return go.transform.children.Select(t => t.gameObject).ToArray(); }
 
