@@ -21,7 +21,7 @@ public class BaseUI : MonoBehaviour
 	}
 
 	#region BASE
-	private void Start()
+	protected void Start()
 	{
 		soundController = FindObjectOfType<SoundController>();
 		uiManager = FindObjectOfType<UIManager>();

@@ -4,10 +4,19 @@ public class GameOverUI : BaseUI
 {
 
 	/// <summary>
-	/// Reports the failure panel first, then logs this screen with its mode and level.
+	/// This OnEnable is used instead of BaseUI's, so game over logs no pause-screen event.
 	/// </summary>
-	private void Start()
+	private void OnEnable()
+	{
+	}
+
+	/// <summary>
+	/// Caches the shared sound controller and UI manager, reports the failure panel, then logs this
+	/// screen with its mode and level.
+	/// </summary>
+	private new void Start()
     {
+		base.Start();
 		if (IntegrationManager.Instance != null)
 		{
 			IntegrationManager.Instance.GameFailPanel();

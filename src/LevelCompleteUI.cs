@@ -30,8 +30,9 @@ public class LevelCompleteUI : BaseUI
 		}
 	}
 
-	void Start()
+	new void Start()
 	{
+		base.Start();
 		if (IntegrationManager.Instance != null)
 		{
 			IntegrationManager.Instance.GameCompletePanel();

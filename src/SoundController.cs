@@ -24,7 +24,8 @@ public class SoundController : MonoBehaviour {
 
 	/// <summary>
 	/// This flag is static, so it outlives scene loads. The first instance to wake keeps itself,
-	/// and any copy in a later-loaded scene destroys itself.
+	/// and any copy in a later-loaded scene hides itself at once, so that screens starting in the
+	/// same frame cannot find it, and destroys itself.
 	/// </summary>
 	static bool objCreated = false;
 	public static SoundController Instance;
@@ -36,6 +37,7 @@ public class SoundController : MonoBehaviour {
 			objCreated = true;
 			Instance = this;
 		} else {
+			gameObject.SetActive(false);
 			Destroy(this.gameObject);
 		}
 	}

@@ -178,7 +178,9 @@ public class UIController : MonoBehaviour {
 	
 	public void RateusBtnClicked(){
 
-		soundController.ButtonSoundPlay();
+		if (soundController != null) {
+			soundController.ButtonSoundPlay();
+		}
 		// This opens the Play Store page for this app's bundle identifier.
 		Application.OpenURL ("https://play.google.com/store/apps/details?id="+Application.bundleIdentifier);
 	}
