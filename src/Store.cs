@@ -29,11 +29,11 @@ public class Store : MonoBehaviour {
 			// Product ids match cashPrices and PriceVales by index, so all three need the same
 			// order and enough entries.
 			string[] sPacks = {"cp_1", "cp_2", "cp_3"};
-			string astringVal = IntegrationManager.Instance.getLocalizePrice(sPacks[i]);
+			string localizedPrice = IntegrationManager.Instance.getLocalizePrice(sPacks[i]);
 
-			if (astringVal != string.Empty) {
+			if (localizedPrice != string.Empty) {
 
-				cashPrices [i].text = astringVal;
+				cashPrices [i].text = localizedPrice;
 
 			} else {
 

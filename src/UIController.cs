@@ -47,12 +47,11 @@ public class UIController : MonoBehaviour {
 
 	void SetServerValues(){
 		print ("server values");
-				string[] sPacks = {"unlock_all"};
-		string astringVal = IntegrationManager.Instance.getLocalizePrice(sPacks[0]);
+		string localizedPrice = IntegrationManager.Instance.getLocalizePrice("unlock_all");
 			
-				if (astringVal != string.Empty) {
+				if (localizedPrice != string.Empty) {
 					
-			unlockAll_txt.text = astringVal;
+			unlockAll_txt.text = localizedPrice;
 					
 				} else {
 
