@@ -82,7 +82,7 @@ public class PlayerController : MonoBehaviour
             }
 
             // Needs an active object named "Sounds" in the scene whenever a hurdle is hit.
-            GameObject.Find("Sounds").gameObject.SetActive(false);
+            GameObject.Find("Sounds").SetActive(false);
 
            
 
@@ -239,8 +239,8 @@ public class PlayerController : MonoBehaviour
         {
             // The particle is placed before the star is destroyed, at the child collider's
             // position.
-            GameObject _star = Instantiate(starParticlesEffect);
-            _star.transform.position = coll.gameObject.transform.position;
+            GameObject starParticles = Instantiate(starParticlesEffect);
+            starParticles.transform.position = coll.gameObject.transform.position;
 
             // The collider sits on a child, so destroying the parent removes the whole pickup.
             Destroy(coll.gameObject.transform.parent.gameObject);

@@ -203,11 +203,11 @@ public class UIController : MonoBehaviour {
 	/// This instantiates a copy of the given prefab under this object. Passing false keeps the
 	/// prefab's local layout instead of its world position.
 	/// </summary>
-	void PopUpShow(GameObject freeCash) {
+	void PopUpShow(GameObject popUp) {
 		
-		PopUpObj = Instantiate (freeCash);
+		PopUpObj = Instantiate (popUp);
 
-		PopUpObj.gameObject.transform.SetParent (this.gameObject.transform, false);
+		PopUpObj.transform.SetParent (this.gameObject.transform, false);
 	}
 
 	public void PlayTweenAnim(int animMode){
